@@ -56,10 +56,10 @@ namespace MyPictureViewer.ViewModels
         private PhotoInfo selectedImage;
 
         /// <summary>
-        /// Position of SelectedImage in Photos; starts at 0 and is kept in step by the
-        /// SelectedImage setter and the commands.
+        /// Position of SelectedImage in Photos; starts at -1, as nothing is selected yet, and is
+        /// kept in step by the SelectedImage setter and the commands.
         /// </summary>
-        private int index = 0;
+        private int index = -1;
         public PhotoInfo SelectedImage
         {
             get
