@@ -5,7 +5,6 @@ using GalaSoft.MvvmLight.Command;
 using System.Windows;
 using MyPictureViewer.Assets;
 using System.Windows.Controls;
-using MyPictureViewer.ViewModels;
 
 namespace MyPictureViewer.ViewModels
 {
